@@ -948,7 +948,7 @@ namespace telroNo
             Command = "SGF";
             CommandDescription = "Set RA auto-guiding filter status";
 
-            // SGF has the flag at index 3. ST, MP, SPR and SPP have theirs at index 2.
+            // SGF, SPR and SPP have the flag at index 3. ST and MP have theirs at index 2.
             string state = (cmdSubStr[3] == '1') ? "filtered" : "not filtered";
 
             string res = "unknown";
@@ -1151,7 +1151,7 @@ namespace telroNo
             Command = cmdSubStr;
             CommandDescription = "Set PEC recording state";
 
-            string state = (cmdSubStr[2] == '1') ? "start" : "stop";
+            string state = (cmdSubStr[3] == '1') ? "start" : "stop";
 
             string res = "unknown";
             if (responseStr != null)
@@ -1169,7 +1169,7 @@ namespace telroNo
             Command = cmdSubStr;
             CommandDescription = "Set PEC playback state";
 
-            string state = (cmdSubStr[2] == '1') ? "enabled" : "disabled";
+            string state = (cmdSubStr[3] == '1') ? "enabled" : "disabled";
 
             string res = "unknown";
             if (responseStr != null)

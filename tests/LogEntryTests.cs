@@ -70,5 +70,18 @@ namespace telroNo.Tests
             Assert.Equal("-45d 00m 0.0s", entries[1].Lat.ToString());
             Assert.Equal("2000-01-02 00:00:00.000", entries[2].Utc.ToString());
         }
+
+        [Fact]
+        public void PecStatesAreReadFromTheFlagDigit()
+        {
+            List<LogEntry> entries = Read(
+                "2021-12-16 20:15:05.000 :SPR1#",
+                "2021-12-16 20:15:05.050 1",
+                "2021-12-16 20:15:06.000 :SPP0#",
+                "2021-12-16 20:15:06.050 1");
+
+            Assert.Equal("start", entries[0].CommandArgs[0].Value);
+            Assert.Equal("disabled", entries[1].CommandArgs[0].Value);
+        }
     }
 }
