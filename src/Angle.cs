@@ -23,8 +23,8 @@ namespace telroNo
         {
             DecimalValue = degrees;
             sec = degrees * 3600.0;
-            // The cast truncates toward zero, so only the degree field carries the sign of a
-            // negative angle.
+            // The cast truncates toward zero, so an angle between 0 and -1 degree gets a zero
+            // degree field; the sign is written before the field instead.
             deg = (int)degrees;
             // The absolute value keeps minutes and seconds unsigned. For example, 12.5 degrees
             // prints as 12d 30m 0.0s.
@@ -32,7 +32,7 @@ namespace telroNo
             min = (int)(sec / 60.0);
             sec = sec % 60.0;
 
-            angleStr = string.Format("{0:D2}d {1:D2}m {2:F1}s", deg, min, sec);
+            angleStr = string.Format("{0}{1:D2}d {2:D2}m {3:F1}s", degrees < 0 ? "-" : "", Math.Abs(deg), min, sec);
         }
         public override string ToString()
         {

@@ -63,12 +63,15 @@ namespace telroNo.Tests
                 "2021-12-16 20:15:02.000 :GLS#",
                 "2021-12-16 20:15:02.050 +0432000016200000210530",
                 "2021-12-16 20:15:03.000 :GUT#",
-                "2021-12-16 20:15:03.050 +06000000043200000");
+                "2021-12-16 20:15:03.050 +06000000043200000",
+                "2021-12-16 20:15:04.000 :GEP#",
+                "2021-12-16 20:15:04.050 -0018000000540000011");
 
             Assert.Equal("-12d 30m 0.0s", entries[0].Dec.ToString());
             Assert.Equal("01h 00m 0.0s", entries[0].RA.ToString());
             Assert.Equal("-45d 00m 0.0s", entries[1].Lat.ToString());
             Assert.Equal("2000-01-02 00:00:00.000", entries[2].Utc.ToString());
+            Assert.Equal("-00d 30m 0.0s", entries[3].Dec.ToString());
         }
 
         [Fact]
