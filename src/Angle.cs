@@ -14,8 +14,8 @@ namespace telroNo
         /// There are 360,000 hundredths of an arc second in a degree, so 45,000,000 becomes 125.0
         /// degrees.
         /// </summary>
-        public Angle(int hundredthseconds) :
-            this(hundredthseconds / 360000.0)
+        public Angle(int hundredthSeconds) :
+            this(hundredthSeconds / 360000.0)
         {
         }
 
@@ -97,14 +97,14 @@ namespace telroNo
             double hours = degrees / 15.0;
 
             double sec = hours * 3600;
-            int deg = (int)hours;
+            int wholeHours = (int)hours;
             sec = Math.Abs(sec % 3600.0);
             int min = (int)(sec / 60.0);
             sec = sec % 60.0;
 
             // This replaces the degree text built by the base constructor, while DecimalValue
             // stays in degrees.
-            angleStr = string.Format("{0:D2}h {1:D2}m {2:F1}s", deg, min, sec);
+            angleStr = string.Format("{0:D2}h {1:D2}m {2:F1}s", wholeHours, min, sec);
         }
 
 
